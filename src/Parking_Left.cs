@@ -1,0 +1,27 @@
+/*
+ * Sets ParkingTrigger.Isouter_LeftCollider while a Player-tagged collider overlaps this bay edge;
+ * while any edge flag is true, parking is refused.
+ */
+using UnityEngine;
+
+public class Parking_Left : MonoBehaviour {
+
+    public void OnTriggerEnter(Collider ParkingArea)
+    {
+        if (ParkingArea.gameObject.tag == "Player")
+        {
+            ParkingTrigger.Isouter_LeftCollider = true;
+
+        }
+
+    }
+
+    public void OnTriggerExit(Collider ParkingArea)
+    {
+        if (ParkingArea.gameObject.tag == "Player")
+        {
+            ParkingTrigger.Isouter_LeftCollider = false;
+        }
+
+    }
+}

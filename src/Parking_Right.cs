@@ -1,0 +1,27 @@
+/*
+ * Sets ParkingTrigger.Isouter_RightCollider while a Player-tagged collider overlaps this bay edge;
+ * while any edge flag is true, parking is refused.
+ */
+using UnityEngine;
+
+public class Parking_Right : MonoBehaviour {
+
+    public void OnTriggerEnter(Collider ParkingArea)
+    {
+        if (ParkingArea.gameObject.tag == "Player")
+        {
+            ParkingTrigger.Isouter_RightCollider = true;
+
+        }
+
+    }
+
+    public void OnTriggerExit(Collider ParkingArea)
+    {
+        if (ParkingArea.gameObject.tag == "Player")
+        {
+            ParkingTrigger.Isouter_RightCollider = false;
+        }
+
+    }
+}
