@@ -147,6 +147,10 @@ public class AIAnimal : MonoBehaviour {
         }
 
     }
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Player") { playerOnSight = true; Player = other.gameObject; }
+    }
     public void DeadAnimal()
     {
         Debug.Log(animationName[3]);

@@ -1,0 +1,89 @@
+// Plain stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): no network and no ad
+// service. Only the types and members that AD.cs names. LoadAd marks an ad loaded and raises
+// OnAdLoaded; Show of a loaded ad raises OnAdOpening then OnAdClosed, and the ad is used up.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public enum Gender { Unknown, Male, Female }
+
+    public enum AdPosition { Top, Bottom }
+
+    public class AdSize
+    {
+        public static readonly AdSize SmartBanner = new AdSize();
+    }
+
+    public class AdRequest
+    {
+        public const string TestDeviceSimulator = "SIMULATOR";
+
+        public class Builder
+        {
+            public Builder AddTestDevice(string deviceId) { return this; }
+            public Builder AddKeyword(string keyword) { return this; }
+            public Builder SetGender(Gender gender) { return this; }
+            public Builder SetBirthday(DateTime birthday) { return this; }
+            public Builder TagForChildDirectedTreatment(bool tag) { return this; }
+            public Builder AddExtra(string key, string value) { return this; }
+            public AdRequest Build() { return new AdRequest(); }
+        }
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+
+    public class Reward : EventArgs
+    {
+        public string Type { get; set; }
+        public double Amount { get; set; }
+    }
+
+    // What every ad format here shares: the events and the loaded state.
+    public class Ad
+    {
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdOpening;
+        public event EventHandler<EventArgs> OnAdClosed;
+        public event EventHandler<EventArgs> OnAdLeavingApplication;
+        private bool loaded;
+
+        public void LoadAd(AdRequest request)
+        {
+            loaded = true;
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool IsLoaded() { return loaded; }
+
+        public void Show()
+        {
+            if (!loaded) { return; }
+            loaded = false;
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class BannerView : Ad
+    {
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
+    }
+
+    public class InterstitialAd : Ad
+    {
+        public InterstitialAd(string adUnitId) { }
+    }
+
+    public class RewardBasedVideoAd : Ad
+    {
+        public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
+        public event EventHandler<EventArgs> OnAdStarted;
+        public event EventHandler<Reward> OnAdRewarded;
+
+        public void LoadAd(AdRequest request, string adUnitId) { LoadAd(request); }
+    }
+}
