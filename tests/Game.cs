@@ -27,6 +27,8 @@ public sealed class Game : IDisposable
         return output.ToString().Substring(from);
     }
 
+    public string Printed { get { return output.ToString(); } }
+
     // Loads a scene as the game's own SceneManager.LoadScene does, and lets it start.
     public string Load(string scene, double seconds = 0.1)
     {
