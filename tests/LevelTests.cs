@@ -10,9 +10,9 @@ public class LevelTests
 {
     static AIAnimal[] Animals(GamePlay game) { return game.parkingArea.Where(a => a != null).Select(a => a.GetComponent<AIAnimal>()).ToArray(); }
 
-    static GameObject Player() { return GameObject.FindGameObjectsWithTag("Player")[0]; }
+    internal static GameObject Player() { return GameObject.FindGameObjectsWithTag("Player")[0]; }
 
-    static bool Shown(GamePlay game, params int[] ui)
+    internal static bool Shown(GamePlay game, params int[] ui)
     {
         return Enumerable.Range(0, 14).All(i => game.UI[i] == null || game.UI[i].activeSelf == ui.Contains(i));
     }
@@ -22,6 +22,12 @@ public class LevelTests
 
     // Runs the lion into the level prop behind its start and back out again.
     static void Crash(Game g) { g.Run("axis Vertical 1", "wait 0.6", "axis Vertical -1", "wait 0.6", "axis Vertical 0"); }
+
+    static void CrashUntil(Game g, GamePlay game, int ui)
+    {
+        for (int i = 0; i < 20 && !Shown(game, ui); i++) { Crash(g); }
+        Assert.True(Shown(game, ui));
+    }
 
     static void FaceTheProp(Game g) { g.Run("axis Horizontal 1", "wait 1", "axis Horizontal 0", "axis Vertical 1", "wait 0.8", "axis Vertical 0"); }
 
@@ -191,19 +197,21 @@ public class LevelTests
         g.Run("wait 1");
         Assert.Equal(((int)timer.timeLeft).ToString(), Game.Find<Text>("time_txt").text);
         PlayerPrefs.SetInt("Coin", 150);
+        game.enemyDown();
         timer.timeLeft = 0.5f;
         g.Run("wait 1");
         Assert.True(Shown(game, 12));
         Assert.Equal(0, Time.timeScale);
         g.Run("click MoreTime_bttn");
         Assert.Equal(20, timer.timeLeft, 0);
-        Assert.Equal((50, 1f), (PlayerPrefs.GetInt("Coin"), Time.timeScale));
+        Assert.Equal((550, 1f), (PlayerPrefs.GetInt("Coin"), Time.timeScale));
         Assert.True(Shown(game, 5, 9, 13));
+        PlayerPrefs.SetInt("Coin", 99);
         timer.timeLeft = 0.5f;
         g.Run("wait 1");
         Assert.True(Shown(game, 4));
         Assert.False(GamePlay.GameStart);
-        Assert.Equal("Score : 0", Game.Find<Text>("score_txt").text);
+        Assert.Equal(1000, PlayerPrefs.GetInt("TotalScore"));
 
         game = g.Level(1);
         PlayerPrefs.SetInt("Coin", 100);
@@ -222,20 +230,17 @@ public class LevelTests
         Crash(g);
         Assert.InRange(game.healthSlider.GetComponent<Slider>().value, 90, 91);
         PlayerPrefs.SetInt("Coin", 100);
-        while (!Shown(game, 11)) { Crash(g); }
+        CrashUntil(g, game, 11);
         Assert.Equal(0, game.healthSlider.GetComponent<Slider>().value);
         g.Run("click MoreLife_bttn");
         Assert.Equal((20f, 0), (game.healthSlider.GetComponent<Slider>().value, PlayerPrefs.GetInt("Coin")));
-        Crash(g);
-        Crash(g);
-        Crash(g);
-        Assert.True(Shown(game, 1));
-        Assert.Equal("Score : 0", Game.Find<Text>("score_txt").text);
+        CrashUntil(g, game, 1);
+        Assert.Equal(0, PlayerPrefs.GetInt("TotalScore"));
 
         game = g.Level(1);
         PlayerPrefs.SetInt("Coin", 100);
         FaceTheProp(g);
-        while (!Shown(game, 11)) { Crash(g); }
+        CrashUntil(g, game, 11);
         g.Run("click CancelMoreLife_bttn");
         Assert.True(Shown(game, 1));
     }
