@@ -85,7 +85,6 @@ namespace UnityEngine.AI
         Vector3 target;
 
         public float speed { get; set; } = 3.5f;
-        public Vector3 velocity { get; internal set; }
 
         public Vector3 destination { get => target; set => SetDestination(value); }
 
@@ -106,7 +105,6 @@ namespace UnityEngine.AI
             Vector3 from = transform.position, to = target - from;
             float dist = to.magnitude, step = speed * dt;
             Vector3 next = step >= dist ? target : from + to / dist * step;
-            velocity = dt > 0 ? (next - from) / dt : Vector3.zero;
             transform.position = next;
             var flat = new Vector3(to.x, 0f, to.z);
             if (step > 0 && flat.magnitude > 1e-4f)

@@ -50,14 +50,11 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        public static int GetInt(string key) => prefs.TryGetValue(key, out object v) && v is int i ? i : 0;
         public static void SetInt(string key, int value) => prefs[key] = value;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+        public static float GetFloat(string key) => prefs.TryGetValue(key, out object v) && v is float f ? f : 0f;
         public static void SetFloat(string key, float value) => prefs[key] = value;
-        public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) => prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static string GetString(string key) => prefs.TryGetValue(key, out object v) && v is string s ? s : "";
         public static void SetString(string key, string value) => prefs[key] = value;
         public static void DeleteAll() => prefs.Clear();
     }
