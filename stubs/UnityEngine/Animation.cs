@@ -23,15 +23,10 @@ namespace UnityEngine
     public class Animation : Behaviour, IEnumerable
     {
         List<AnimationState> states = new List<AnimationState>();
-        AnimationClip defaultClip;
         AnimationState playing;
         double elapsed;
 
-        public AnimationClip clip
-        {
-            get { return defaultClip ?? (states.Count > 0 ? states[0].clip : null); }
-            set { defaultClip = value; }
-        }
+        public AnimationClip clip => states.Count > 0 ? states[0].clip : null;
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -50,9 +45,7 @@ namespace UnityEngine
             return Start(states.Find(s => ReferenceEquals(s.clip, c)));
         }
 
-        public bool Play(string animation) => Start(Find(animation));
         public void CrossFade(string animation) => Start(Find(animation));
-        public void CrossFade(string animation, float fadeLength) => Start(Find(animation));
 
         public bool IsPlaying(string name)
         {

@@ -30,7 +30,6 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation);
 
         // Unity destroys at the end of the frame; a delay counts scaled seconds.
         public static void Destroy(Object obj) => Destroy(obj, 0f);
@@ -181,7 +180,6 @@ namespace UnityEngine
 
     public sealed class HideInInspector : Attribute { }
 
-    public sealed class SerializeField : Attribute { }
 
     public sealed class AddComponentMenu : Attribute
     {

@@ -54,7 +54,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
