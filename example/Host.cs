@@ -85,12 +85,7 @@ public static class Host
                 else if (c is Button) { Console.WriteLine("  button " + o.name + (((Button)c).interactable ? "" : " (not interactable)")); }
                 else if (c is Slider) { Console.WriteLine("  slider " + o.name + ": " + ((Slider)c).value); }
                 else if (c is CanvasGroup) { Console.WriteLine("  panel " + o.name + " alpha " + ((CanvasGroup)c).alpha); }
-                else if (c is Image)
-                {
-                    Image image = (Image)c;
-                    Sprite shown = image.overrideSprite != null ? image.overrideSprite : image.sprite;
-                    if (shown != null) { Console.WriteLine("  image " + o.name + ": " + shown.name); }
-                }
+                else if (c is Image && ((Image)c).overrideSprite != null) { Console.WriteLine("  image " + o.name + ": " + ((Image)c).overrideSprite.name); }
             }
             if (o.tag == "Player") { Console.WriteLine("  player " + o.name + " at " + o.transform.position); }
             if (o.GetComponent<AIAnimal>() != null) { Console.WriteLine("  animal " + o.name + " at " + o.transform.position); }

@@ -217,8 +217,9 @@ public static class Scenes
     {
         Transform prefabs = Prefabs().transform;
         GameObject arrow = Obj("Arrow", null, 0, 1.7f, -0.6f);
-        arrow.AddComponent<Float_Animation>().speed = 2;
-        arrow.GetComponent<Float_Animation>().tyOffset = 0.2f;
+        Float_Animation bob = arrow.AddComponent<Float_Animation>();
+        bob.speed = 2;
+        bob.tyOffset = 0.2f;
 
         GameObject root = Obj("GamePlay");
         GamePlay game = root.AddComponent<GamePlay>();
@@ -272,8 +273,8 @@ public static class Scenes
         Btn("Quit_bttn", pause.transform, game.Quit_app);
         GameObject promo = Btn("PromoAd", pause.transform, game.AD1).gameObject;
         promo.AddComponent<Image>().sprite = Art("promo_0");
-        promo.AddComponent<RandomAd>().AdList = new Sprite[8];
-        for (int i = 0; i < 8; i++) { promo.GetComponent<RandomAd>().AdList[i] = Art("promo_" + i); }
+        Sprite[] promos = promo.AddComponent<RandomAd>().AdList = new Sprite[8];
+        for (int i = 0; i < 8; i++) { promos[i] = Art("promo_" + i); }
 
         Transform hud = (game.UI[5] = Obj("HUD", canvas)).transform;
         Label("coin_txt", hud);
