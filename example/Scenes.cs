@@ -125,6 +125,7 @@ public static class Scenes
         Button drive, back;
         menu.carSelection = CarPanel(menu.UiPanel[1].transform, out drive, out back);
         drive.onClick.AddListener(menu.carSelection.Drive_bttn);
+        drive.onClick.AddListener(() => menu.levelselection.ResetGame());
         drive.onClick.AddListener(Selected(drive.gameObject, menu.buttonHandler));
         drive.onClick.AddListener(() => { menu.setMenuNumber(2); flying.setMount(mounts[2]); });
         back.onClick.AddListener(Selected(back.gameObject, menu.buttonHandler));

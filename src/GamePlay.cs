@@ -163,7 +163,7 @@ public class GamePlay : MonoBehaviour
         {
             MiniMap.SetActive(true);
             miniMapButton.transform.GetChild(0).GetComponent<Text>().text = "-";
-            parkingArea[totalParked].GetComponent<bl_MiniMapItem>().enabled = true;
+            if (parkingArea[totalParked] && parkingArea[totalParked].GetComponent<bl_MiniMapItem>()) { parkingArea[totalParked].GetComponent<bl_MiniMapItem>().enabled = true; }
         }
     }
 

@@ -46,7 +46,7 @@ public class SmoothFollowCSharp : MonoBehaviour
         transform.position -= currentRotation * Vector3.forward * distance;
 
         // Set height.
-        transform.position = new Vector3(transform.position.x, currentHeight, transform.localPosition.z);
+        transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 
         // Lookat Player.
         transform.LookAt(target);

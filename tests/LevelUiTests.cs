@@ -94,13 +94,22 @@ public class LevelUiTests
         g.Run("click MiniMap_bttn");
         Assert.NotNull(GameObject.Find("MiniMap"));
         Assert.Equal("-", Game.Find<Text>("MiniMap_txt").text);
+        // The cow ([0]) dies in order, then the fawn ([2]) out of order: the map shows again, dying and gone.
+        foreach (int i in new[] { 0, 2 })
+        {
+            EnemyHealthSystem prey = game.parkingArea[i].GetComponentInChildren<EnemyHealthSystem>();
+            prey.currentHealth = 0;
+            prey.StartCoroutine(prey.attack());
+            Assert.DoesNotContain("Exception", g.Run("wait 3", "click MiniMap_bttn", "click MiniMap_bttn", "wait 1", "click MiniMap_bttn", "click MiniMap_bttn"));
+            Assert.Equal("-", Game.Find<Text>("MiniMap_txt").text);
+        }
         g.Run("click Tutorial_bttn");
         Assert.True(Shown(game, 5, 9, 13));
         Assert.Equal(1, PlayerPrefs.GetInt("UIcheck"));
         g.Run("axis Vertical 1", "wait 0.5", "axis Vertical 0", "click ResetPosition_bttn");
         Assert.Equal((Vector3.zero, Vector3.zero), (LevelTests.Player().transform.position, LevelTests.Player().GetComponent<Rigidbody>().velocity));
         g.Run("click Coin_bttn");
-        Assert.Equal(("500", 500), (Game.Find<Text>("coin_txt").text, PlayerPrefs.GetInt("Coin")));
+        Assert.Equal(("1500", 1500), (Game.Find<Text>("coin_txt").text, PlayerPrefs.GetInt("Coin")));
     }
 
     [Fact]
@@ -146,11 +155,14 @@ public class LevelUiTests
         float y = GameObject.Find("Arrow").transform.localPosition.y;
         g.Run("axis Vertical 1", "wait 1", "axis Vertical 0");
         Transform player = LevelTests.Player().transform, camera = Camera.main.transform;
-        Assert.True(camera.position.x < player.position.x - 5 && camera.position.y > player.position.y + 1);
         Assert.NotEqual(y, GameObject.Find("Arrow").transform.localPosition.y);
         Assert.InRange(camera.eulerAngles.y - GameObject.Find("HealthCanvas").transform.eulerAngles.y, -2, 2);
         g.Run("wait 1");
         Assert.Null(GameObject.Find("Hint_bttn"));
+        // Settled after walking and after turning: 10 behind the player along its facing, 5 above.
+        Assert.InRange(Vector3.Distance(camera.position, player.position - player.forward * 10 + Vector3.up * 5), 0, 0.2f);
+        g.Run("axis Horizontal -1", "wait 1", "axis Horizontal 0", "axis Vertical 1", "wait 1", "axis Vertical 0", "wait 2");
+        Assert.InRange(Vector3.Distance(camera.position, player.position - player.forward * 10 + Vector3.up * 5), 0, 0.2f);
         g.Level(2);
         g.Run("click Hint_bttn");
         Assert.Null(GameObject.Find("Hint_bttn"));

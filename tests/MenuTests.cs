@@ -214,6 +214,18 @@ public class MenuTests
         game.Run("click LevelLeft_bttn");
         Assert.True(Open("6_level"));
         Assert.Equal("level_green", Game.Find<Image>("6_level").overrideSprite.name);
+        // In MainMenu the level panel follows the car that Drive stores; a locked car's Drive stores none.
+        PlayerPrefs.SetInt("Car1Level", 1);
+        PlayerPrefs.SetInt("Car2Level", 0);
+        PlayerPrefs.SetInt("car", 1);
+        PlayerPrefs.SetInt("Coin", 10000);
+        game.Load("MainMenu");
+        game.Run("click Play_bttn", "click Car2_bttn", "click Drive_bttn");
+        Assert.Equal((1, true), (PlayerPrefs.GetInt("car"), Open("2_level")));
+        game.Run("click LevelBack_bttn", "click Buy_bttn", "click Drive_bttn");
+        Assert.Equal((2, false), (PlayerPrefs.GetInt("car"), Open("2_level")));
+        game.Run("click LevelBack_bttn", "click Car1_bttn", "click Drive_bttn");
+        Assert.True(Open("2_level"));
     }
 
     [Fact]
