@@ -85,11 +85,37 @@ public static class Host
                 else if (c is Button) { Console.WriteLine("  button " + o.name + (((Button)c).interactable ? "" : " (not interactable)")); }
                 else if (c is Slider) { Console.WriteLine("  slider " + o.name + ": " + ((Slider)c).value); }
                 else if (c is CanvasGroup) { Console.WriteLine("  panel " + o.name + " alpha " + ((CanvasGroup)c).alpha); }
-                else if (c is Image && ((Image)c).overrideSprite != null) { Console.WriteLine("  image " + o.name + ": " + ((Image)c).overrideSprite.name); }
+                else if (c is Image && ((Image)c).enabled && !Hidden(o.transform)) { ShowImage((Image)c); }
+                else if (c is Camera && ((Camera)c).enabled) { Console.WriteLine("  camera " + o.name + " at " + o.transform.position); }
+                else if (c is Renderer && ((Renderer)c).enabled) { Console.WriteLine("  renderer " + o.name + " at " + o.transform.position + ": " + ((Renderer)c).material.color); }
+                else if (c is ParticleEmitter && ((ParticleEmitter)c).emit) { Console.WriteLine("  particles " + o.name); }
+                else if (c is bl_MiniMap && ((bl_MiniMap)c).enabled) { Console.WriteLine("  minimap " + o.name); }
+                else if (c is bl_MiniMapItem && ((bl_MiniMapItem)c).enabled) { Console.WriteLine("  marker " + o.name); }
             }
             if (o.tag == "Player") { Console.WriteLine("  player " + o.name + " at " + o.transform.position); }
             if (o.GetComponent<AIAnimal>() != null) { Console.WriteLine("  animal " + o.name + " at " + o.transform.position); }
         }
         Console.WriteLine("  prefs: " + string.Join(", ", Engine.Prefs.Select(p => p.Key + "=" + p.Value)));
+    }
+
+    // An image as drawn: its sprite, then its fill below 1 and its width when set.
+    static void ShowImage(Image image)
+    {
+        RectTransform rect = image.GetComponent<RectTransform>();
+        string fill = image.fillAmount < 1 ? " fill " + image.fillAmount.ToString(CultureInfo.InvariantCulture) : "";
+        string width = rect != null && rect.sizeDelta.x != 0 ? " width " + rect.sizeDelta.x.ToString("0.##", CultureInfo.InvariantCulture) : "";
+        if (image.overrideSprite != null) { Console.WriteLine("  image " + image.name + ": " + image.overrideSprite.name + fill + width); }
+        else if (fill + width != "") { Console.WriteLine("  image " + image.name + fill + width); }
+    }
+
+    // Whether a disabled Canvas on the object or above it keeps it from being drawn.
+    static bool Hidden(Transform t)
+    {
+        for (; t != null; t = t.parent)
+        {
+            Canvas canvas = t.GetComponent<Canvas>();
+            if (canvas != null && !canvas.enabled) { return true; }
+        }
+        return false;
     }
 }

@@ -167,7 +167,7 @@ public static class Scenes
     static CarSelection CarPanel(Transform panel, out Button drive, out Button back)
     {
         CarSelection cars = Add<CarSelection>("CarManager", panel);
-        cars.player = new GameObject[] { Obj("Lion_model", panel), Obj("Dino_model", panel) };
+        cars.player = new GameObject[] { Obj("Lion_model", panel).AddComponent<Renderer>().gameObject, Obj("Dino_model", panel).AddComponent<Renderer>().gameObject };
         cars.TotalCoin = Label("TotalCoin_txt", panel);
         cars.insufficient = Label("Insufficient_txt", panel);
         cars.lockIcon = new Image[] { Add<Image>("LockIcon", panel) };
@@ -218,6 +218,7 @@ public static class Scenes
     {
         Transform prefabs = Prefabs().transform;
         GameObject arrow = Obj("Arrow", null, 0, 1.7f, -0.6f);
+        arrow.AddComponent<Renderer>();
         Float_Animation bob = arrow.AddComponent<Float_Animation>();
         bob.speed = 2;
         bob.tyOffset = 0.2f;
@@ -241,6 +242,7 @@ public static class Scenes
         {
             game.levelProps[i] = Obj("Prop_" + (i + 1), prefabs);
             Box(game.levelProps[i], 4, 4, 4, false);
+            game.levelProps[i].AddComponent<Renderer>();
         }
         game._EnemyPosition = Obj("Positions");
         for (int i = 0; i < 86; i++)

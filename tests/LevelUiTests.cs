@@ -47,9 +47,9 @@ public class LevelUiTests
         game.GetComponent<AD>().ShowInterstitial();
         Assert.Contains("Interstitial is not ready yet.", g.Printed);
         Assert.Equal("SG", PlayerPrefs.GetString("ADname"));
-        g.Run("click Resume_bttn", "click Pause_bttn");
+        Assert.Contains("ad YOUR_FIRST_INTERSTITIAL_AD_UNIT_ID shown", g.Run("click Resume_bttn", "click Pause_bttn"));
         Assert.Equal("Priralio", PlayerPrefs.GetString("ADname"));
-        g.Run("click Resume_bttn", "click Pause_bttn");
+        Assert.Contains("ad YOUR_SECOND_INTERSTITIAL_AD_UNIT_ID shown", g.Run("click Resume_bttn", "click Pause_bttn"));
         Assert.Equal("SG", PlayerPrefs.GetString("ADname"));
     }
 

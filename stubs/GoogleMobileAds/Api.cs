@@ -75,7 +75,16 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd : Ad
     {
-        public InterstitialAd(string adUnitId) { }
+        private readonly string adUnitId;
+
+        public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+
+        // The ad on the screen: its unit is printed as it is shown.
+        public new void Show()
+        {
+            if (IsLoaded()) { Console.WriteLine("ad " + adUnitId + " shown"); }
+            base.Show();
+        }
     }
 
     public class RewardBasedVideoAd : Ad
