@@ -103,12 +103,10 @@ public static class Scenes
             Obj("Mount_Levels", null, 40, 4, -6).transform };
         mounts[1].rotation = Quaternion.Euler(10, 30, 0);
         mounts[2].rotation = Quaternion.Euler(20, 60, 0);
-        flying.alltarget = mounts;
         flying.currentMount = mounts[0];
 
         Transform canvas = Add<Canvas>("Canvas").transform;
         MainMenuBttn_Click menu = Add<MainMenuBttn_Click>("MenuManager");
-        menu.flyingCamera = flying;
         menu.bgSound = Add<AudioSource>("Music");
         menu.UiPanel = new GameObject[] { Panel("MainPanel", canvas), Panel("CarPanel", canvas), Panel("LevelPanel", canvas), Panel("QuitPanel", canvas) };
         Transform main = menu.UiPanel[0].transform;
@@ -169,7 +167,6 @@ public static class Scenes
         CarSelection cars = Add<CarSelection>("CarManager", panel);
         cars.player = new GameObject[] { Obj("Lion_model", panel).AddComponent<Renderer>().gameObject, Obj("Dino_model", panel).AddComponent<Renderer>().gameObject };
         cars.TotalCoin = Label("TotalCoin_txt", panel);
-        cars.insufficient = Label("Insufficient_txt", panel);
         cars.lockIcon = new Image[] { Add<Image>("LockIcon", panel) };
         cars.lockIcon[0].sprite = Art("lock");
         cars.performanceSprite = new Sprite[] { Art("performance_lion"), Art("performance_dino") };
@@ -333,13 +330,12 @@ public static class Scenes
         ai.type = type;
         ai.walkSpeed = 2;
         ai.runSpeed = 6;
-        animal.AddComponent<NavMeshAgent>().speed = 2;
+        animal.AddComponent<NavMeshAgent>();
         Animation animation = animal.AddComponent<Animation>();
         foreach (string clip in new[] { "idle", "walk", "run" }) { animation.AddClip(Engine.Clip(clip, 1, true), clip); }
         animation.AddClip(Engine.Clip("die", 1.5f, false), "die");
         animal.AddComponent<bl_MiniMapItem>().enabled = false;
         Box(animal, 20, 4, 20, true);
-        animal.AddComponent<AudioSource>();
         animal.AddComponent<AnimalSound>();
 
         GameObject body = Obj("Body", animal.transform);
@@ -388,7 +384,8 @@ public static class Scenes
         return panel;
     }
 
-    // The more-life and more-time panels: take the offer for coins, cancel it, or close the panel.
+    // The more-life and more-time panels: take the offer for coins, cancel it, or Ok (warning_cancel),
+    // which shows the last UI again, this same panel, and lets time run again.
     static GameObject Offer(string name, Transform canvas, UnityAction take, UnityAction cancel, UnityAction close)
     {
         GameObject panel = Obj(name, canvas);

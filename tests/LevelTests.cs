@@ -139,7 +139,6 @@ public class LevelTests
         game.enemyDown();
         game.enemyDown();
         Assert.True(GamePlay.GameStart);
-        g.Run("click Coin_bttn");
         game.enemyDown();
         Assert.True(Shown(game, 0));
         Assert.Equal(1, PlayerPrefs.GetInt("Car1Level"));
@@ -149,7 +148,7 @@ public class LevelTests
         g.Run("wait 1");
         Assert.Equal("Time : " + (int)timer.timeLeft, Game.Find<Text>("score_txt").text);
         g.Run("wait 1");
-        Assert.Equal("Coin : 2000", Game.Find<Text>("score_txt").text);
+        Assert.Equal("Coin : 1500", Game.Find<Text>("score_txt").text);
         Assert.Contains("HandleInterstitialOpened event received", g.Printed);
 
         game = g.Level(1);

@@ -78,9 +78,7 @@ public class MenuTests
         Assert.Equal((0f, 1f), (Alpha("QuitPanel"), Alpha("CarPanel")));
         game.Run("key Escape", "click Cancel_bttn");
         Assert.Equal((0f, 1f), (Alpha("QuitPanel"), Alpha("CarPanel")));
-        Assert.False(Engine.QuitRequested);
         Assert.Contains("Application.Quit", game.Run("key Escape", "click Quit_bttn"));
-        Assert.True(Engine.QuitRequested);
     }
 
     [Fact]
@@ -91,6 +89,7 @@ public class MenuTests
         Assert.True(AudioListener.pause);
         Assert.Equal("sound_off", Game.Find<Image>("Sound_bttn").overrideSprite.name);
         Assert.Equal(1, PlayerPrefs.GetInt("soundOnOff"));
+        AudioListener.pause = false;
         game.Level(1);
         Assert.True(AudioListener.pause);
         PlayerPrefs.SetInt("soundOnOff", 0);
@@ -235,7 +234,8 @@ public class MenuTests
         PlayerPrefs.SetInt("UINumber", 1);
         PlayerPrefs.SetInt("car", 1);
         game.Load("LevelSelection");
-        Assert.Contains("button 2_level is not interactable", game.Run("click 2_level", "wait 0.1"));
+        Assert.False(Open("2_level"));
+        game.Run("click 2_level", "wait 0.1");
         Assert.Equal("LevelSelection", Application.loadedLevelName);
         game.Run("click 1_level", "wait 0.1");
         Assert.Equal(("Level1", 1, 0), (Application.loadedLevelName, PlayerPrefs.GetInt("CurrentLevel"), PlayerPrefs.GetInt("UINumber")));

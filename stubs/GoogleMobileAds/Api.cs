@@ -1,13 +1,14 @@
 // Plain stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): no network and no ad
-// service. Only the types and members that AD.cs names. LoadAd marks an ad loaded and raises
-// OnAdLoaded; Show of a loaded ad raises OnAdOpening then OnAdClosed, and the ad is used up.
+// service. Only the types and members that AD.cs names, and one base class of its own, Ad, that the
+// ad formats share. LoadAd marks an ad loaded and raises OnAdLoaded; Show of a loaded ad raises
+// OnAdOpening then OnAdClosed, and the ad is used up.
 using System;
 
 namespace GoogleMobileAds.Api
 {
-    public enum Gender { Unknown, Male, Female }
+    public enum Gender { Male }
 
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Top }
 
     public class AdSize
     {
@@ -32,13 +33,13 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message { get; set; }
+        public string Message { get; }
     }
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
+        public string Type { get; }
+        public double Amount { get; }
     }
 
     // What every ad format here shares: the events and the loaded state.

@@ -101,10 +101,5 @@ namespace UnityEngine
             if (states.TryGetValue(stateName, out Action<Animator> action))
                 action(this);
         }
-
-        internal override void Cloned()
-        {
-            states = new Dictionary<string, Action<Animator>>(states);
-        }
     }
 }

@@ -59,12 +59,6 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
         public Material material => mat ?? (mat = new Material());
-
-        internal override void Cloned()
-        {
-            if (mat != null)
-                mat = new Material { name = mat.name, color = mat.color };
-        }
     }
 
     public class ParticleEmitter : Component
@@ -86,7 +80,7 @@ namespace UnityEngine.AI
 
         public float speed { get; set; } = 3.5f;
 
-        public Vector3 destination { get => target; set => SetDestination(value); }
+        public Vector3 destination => target;
 
         public float remainingDistance => hasDestination ? Vector3.Distance(transform.position, target) : 0f;
 

@@ -239,14 +239,6 @@ namespace UnityEngine
         {
             if (value is Object o)
                 return map.TryGetValue(o, out Object c) ? c : o;
-            if (value is Array a)
-            {
-                var copy = (Array)a.Clone();
-                if (a.Rank == 1)
-                    for (int i = 0; i < a.Length; i++)
-                        copy.SetValue(Remap(a.GetValue(i), map), i);
-                return copy;
-            }
             return value;
         }
 
@@ -362,7 +354,7 @@ namespace UnityEngine
         {
             Rigidbody rs = self.GetComponentInParent<Rigidbody>(), ro = other.GetComponentInParent<Rigidbody>();
             Vector3 vs = rs != null ? rs.velocity : Vector3.zero, vo = ro != null ? ro.velocity : Vector3.zero;
-            return new Collision { gameObject = other.gameObject, collider = other, relativeVelocity = vo - vs };
+            return new Collision { relativeVelocity = vo - vs };
         }
 
         static void Message(GameObject go, string message, object arg)

@@ -15,11 +15,10 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
-        internal Vector3 Min => transform.TransformPoint(center) - Half;
-        internal Vector3 Max => transform.TransformPoint(center) + Half;
+        internal Vector3 Min => transform.position - Half;
+        internal Vector3 Max => transform.position + Half;
 
         Vector3 Half
         {
@@ -37,16 +36,12 @@ namespace UnityEngine
 
     public class Collision
     {
-        public GameObject gameObject { get; internal set; }
-        public Collider collider { get; internal set; }
         public Vector3 relativeVelocity { get; internal set; }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -79,7 +74,7 @@ namespace UnityEngine
                 if (inside || !hit || near > far || d == Vector3.zero || near >= best)
                     continue;
                 best = near;
-                hitInfo = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+                hitInfo = new RaycastHit { collider = c };
             }
             return hitInfo.collider != null;
         }

@@ -36,14 +36,7 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
 
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-
-        internal override void Cloned()
-        {
-            var copy = new ButtonClickedEvent();
-            copy.listeners.AddRange(onClick.listeners);
-            onClick = copy;
-        }
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
     }
 
     public class Slider : Selectable
