@@ -306,13 +306,14 @@ namespace UnityEngine
         static void Contacts()
         {
             List<Collider> colliders = ActiveColliders();
+            List<Rigidbody> bodies = colliders.ConvertAll(c => c.GetComponentInParent<Rigidbody>());
             var now = new HashSet<(Collider, Collider)>();
             var entered = new List<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    Rigidbody ra = a.GetComponentInParent<Rigidbody>(), rb = b.GetComponentInParent<Rigidbody>();
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     if (a.gameObject == b.gameObject || (ra == null && rb == null) || ra == rb || !Overlap(a, b))
                         continue;
                     now.Add((a, b));
