@@ -87,7 +87,7 @@ public class AD : MonoBehaviour {
         this.bannerView.OnAdLoaded += this.HandleAdLoaded;
         // Called when an ad request failed to load.
         this.bannerView.OnAdFailedToLoad += this.HandleAdFailedToLoad;
-        this.bannerView.OnAdLoaded += this.HandleAdOpened;
+        this.bannerView.OnAdOpening += this.HandleAdOpened;
         // Called when the user returned from the app after an ad click.
         this.bannerView.OnAdClosed += this.HandleAdClosed;
         // Called when the ad click caused the user to leave the application.
@@ -111,8 +111,9 @@ public class AD : MonoBehaviour {
             adUnitId = "YOUR_SECOND_INTERSTITIAL_AD_UNIT_ID";
         }
 
-        // Each call replaces the stored instance, so ShowInterstitial always checks the one built
-        // last.
+        // Each call destroys and replaces the stored instance, so ShowInterstitial always checks
+        // the one built last.
+        if (this.interstitial != null) { this.interstitial.Destroy(); }
         this.interstitial = new InterstitialAd(adUnitId);
 
         // Called when an ad request has successfully loaded.

@@ -109,11 +109,10 @@ public class AIAnimal : MonoBehaviour {
         {
             if (type == AnimalType.Fleet)
             {
-                // A fleeing animal targets the point 8 units past the player on its own side, so
-                // it moves straight away. An attacker targets the point 1.5 units short of the
-                // player.
+                // A fleeing animal targets the point 8 units past itself, straight away from the
+                // player. An attacker targets the point 1.5 units short of the player.
                 Vector3 direction = transform.position - Player.transform.position;
-                agent.SetDestination(Player.transform.position + direction.normalized * 8);
+                agent.SetDestination(transform.position + direction.normalized * 8);
             }
             else if(type == AnimalType.attack)
             {

@@ -337,7 +337,7 @@ public class GamePlay : MonoBehaviour
         if (GameStart == false) { return; }
         if (lastUi == 1) { return; }
         Time.timeScale = 0;
-        Players[CarNumber - 1].GetComponent<Rigidbody>().drag = 0.05f;
+        PlayerVehicle.GetComponent<Rigidbody>().drag = 0.05f;
         if (PlayerPrefs.GetInt("Coin") >= 100)
         {
             life += 20;
@@ -371,7 +371,7 @@ public class GamePlay : MonoBehaviour
     public void getMoreTime()
     {
         if (GameStart == false) { return; }
-        Players[CarNumber - 1].GetComponent<Rigidbody>().drag = 0.05f;
+        PlayerVehicle.GetComponent<Rigidbody>().drag = 0.05f;
         if (PlayerPrefs.GetInt("Coin") >= 100)
         {
             timer.timeLeft += 20;
@@ -486,8 +486,8 @@ public class GamePlay : MonoBehaviour
             }
             else
             {
-                int level = PlayerPrefs.GetInt("LevelCompleted");
-                PlayerPrefs.SetInt("LevelCompleted", level + 1);
+                int level = PlayerPrefs.GetInt("Car3Level");
+                PlayerPrefs.SetInt("Car3Level", level + 1);
             }
         }
         if (currentlevel == 20)

@@ -62,13 +62,16 @@ public class MainMenuBttn_Click : MonoBehaviour {
 		if (PlayerPrefs.GetInt("soundOnOff") == 0 && AudioListener.pause == true){
 			AudioListener.pause = false;
 		}
-		
+		else if (PlayerPrefs.GetInt("soundOnOff") == 1){
+			AudioListener.pause = true;
+		}
 	
 		
 		if (AudioListener.pause)
         {
+			soudnBttn.overrideSprite = 	soundBttnTexture[1];
 		}else{
-			
+			soudnBttn.overrideSprite = 	soundBttnTexture[0];
 		}
 			currentTarget = PlayerPrefs.GetInt("UINumber");
 			Debug.Log("currentTarget : "+currentTarget);

@@ -127,7 +127,7 @@ public class LevelTests
         AIAnimal fawn = GameObject.Find("Fawn(Clone)").GetComponent<AIAnimal>();
         Approach(g);
         Assert.Equal(AIAnimal.AnimalType.Fleet, fawn.type);
-        Assert.Equal(8, Vector3.Distance(fawn.GetComponent<NavMeshAgent>().destination, Player().transform.position), 1);
+        Assert.True(Vector3.Distance(fawn.GetComponent<NavMeshAgent>().destination, Player().transform.position) > Vector3.Distance(fawn.transform.position, Player().transform.position) + 7);
         Assert.True(fawn.transform.position.x > Player().transform.position.x + 7);
     }
 

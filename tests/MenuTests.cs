@@ -98,6 +98,11 @@ public class MenuTests
         game.Load("MainMenu");
         game.Run("click Sound_bttn", "click Sound_bttn");
         Assert.Equal(("sound_on", 0), (Game.Find<Image>("Sound_bttn").overrideSprite.name, PlayerPrefs.GetInt("soundOnOff")));
+        // after a restart the listener plays again, but the saved off setting holds
+        game.Run("click Sound_bttn");
+        AudioListener.pause = false;
+        game.Load("MainMenu");
+        Assert.Equal((true, "sound_off"), (AudioListener.pause, Game.Find<Image>("Sound_bttn").overrideSprite.name));
     }
 
     [Fact]

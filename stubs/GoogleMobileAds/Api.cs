@@ -1,7 +1,7 @@
 // Plain stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): no network and no ad
 // service. Only the types and members that AD.cs names, and one base class of its own, Ad, that the
 // ad formats share. LoadAd marks an ad loaded and raises OnAdLoaded; Show of a loaded ad raises
-// OnAdOpening then OnAdClosed, and the ad is used up.
+// OnAdOpening then OnAdClosed, and the ad is used up; Destroy releases it.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -59,6 +59,9 @@ namespace GoogleMobileAds.Api
         }
 
         public bool IsLoaded() { return loaded; }
+
+        // Releases the ad: it can no longer be shown.
+        public void Destroy() { loaded = false; }
 
         public void Show()
         {
