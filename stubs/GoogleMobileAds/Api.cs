@@ -63,7 +63,7 @@ namespace GoogleMobileAds.Api
         // Releases the ad: it can no longer be shown.
         public void Destroy() { loaded = false; }
 
-        public void Show()
+        public virtual void Show()
         {
             if (!loaded) { return; }
             loaded = false;
@@ -84,7 +84,7 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
         // The ad on the screen: its unit is printed as it is shown.
-        public new void Show()
+        public override void Show()
         {
             if (IsLoaded()) { Console.WriteLine("ad " + adUnitId + " shown"); }
             base.Show();
