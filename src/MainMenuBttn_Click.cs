@@ -175,7 +175,7 @@ public class MainMenuBttn_Click : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (Input.GetKeyDown(KeyCode.Escape) && Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Debug.Log ( PlayerPrefs.GetInt("UINumber") );
 
