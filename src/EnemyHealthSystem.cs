@@ -60,7 +60,7 @@ public class EnemyHealthSystem : MonoBehaviour {
 
         // Example: with maxHealth 100, rate 10 and move 1, a hit takes 20, leaving 80 and a bar at
         // 0.8. Health already at 0 or below is set to 0.
-        currentHealth = (currentHealth > 0) ? currentHealth -= attackPower : 0;
+        currentHealth = (currentHealth > 0) ? currentHealth - attackPower : 0;
         healthBar.fillAmount = currentHealth / maxHealth;
 
         Debug.Log(currentHealth);
