@@ -77,7 +77,7 @@ public class GamePlay : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Ad = (AD)GetComponent(typeof(AD));
+        Ad = GetComponent<AD>();
         GameStart = false;
         Time.timeScale = 1;
         sceneLoaded = false;
@@ -284,7 +284,7 @@ public class GamePlay : MonoBehaviour
         if (gametype == GameType.Alpha) { levelTime = 0; }
         else { levelTime = trollyData.levelTimer[CarNumber - 1, trollyData.levelToLoad[currentlevel - 1] - 1] +
                              trollyData.extraTime[CarNumber - 1, trollyData.levelToLoad[currentlevel - 1] - 1] + 50; }
-        timer.timeLeft = (int)levelTime;
+        timer.timeLeft = levelTime;
 
         life = 100;
         parking_txt = GameObject.Find("parking_txt").GetComponent<Text>();
