@@ -6,7 +6,6 @@
  */
 using UnityEngine;
 using UnityEngine.AI;
-using System;
 
 public class AIAnimal : MonoBehaviour {
 
@@ -59,11 +58,7 @@ public class AIAnimal : MonoBehaviour {
 
         foreach (GameObject obj in waypoints)
         {
-            String name = obj.name;
-
-            string[] result = name.Split('_');
-
-            int num = int.Parse(result[1]);
+            int num = int.Parse(obj.name.Split('_')[1]);
 
             if (num == waypointsNumber)
             {

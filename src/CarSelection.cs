@@ -70,13 +70,9 @@ public class CarSelection : MonoBehaviour {
 	void saveGameData()
     {
          
-		int _car1 = PlayerPrefs.GetInt("car1");
-		int _car2 = PlayerPrefs.GetInt("car2");
-		int _car3 = PlayerPrefs.GetInt("car3");
-		
-	   iconOnOff[1]	=  _car1	;
-	   iconOnOff[2]  =  _car2	;
-	   iconOnOff[3]  = _car3	;
+		iconOnOff[1] = PlayerPrefs.GetInt("car1");
+		iconOnOff[2] = PlayerPrefs.GetInt("car2");
+		iconOnOff[3] = PlayerPrefs.GetInt("car3");
        
 
     }

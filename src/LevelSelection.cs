@@ -145,9 +145,8 @@ public class LevelSelection : MonoBehaviour {
                 return;
 
             }
-            string temp_string=eventData.selectedObject.name;
-		    string [] _obj = temp_string.Split('_');
-			int LevelNumber = int.Parse(_obj[0]); //to set the player's current level 
+		    string [] nameParts = eventData.selectedObject.name.Split('_');
+			int LevelNumber = int.Parse(nameParts[0]); //to set the player's current level 
 			PlayerPrefs.SetInt("UINumber",0);
 			
 			PlayerPrefs.SetInt("CurrentLevel",LevelNumber);

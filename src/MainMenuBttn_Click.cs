@@ -118,19 +118,18 @@ public class MainMenuBttn_Click : MonoBehaviour {
 			return;
 			
 		}
-		string temp_string=eventData.selectedObject.name;
-		string [] _obj = temp_string.Split('_');
-		Debug.Log(_obj[0]);
-		if (_obj[0]=="Play")
+		string [] nameParts = eventData.selectedObject.name.Split('_');
+		Debug.Log(nameParts[0]);
+		if (nameParts[0]=="Play")
 		{
 			PlayAnimation(1);
 
 		}	
-		else if (_obj[0]=="Back")
+		else if (nameParts[0]=="Back")
 		{
 			PlayAnimation(2);		
 		}
-			else if (_obj[0]=="Drive")
+			else if (nameParts[0]=="Drive")
 		{
 			PlayAnimation(3);		
 		}
