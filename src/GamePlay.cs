@@ -46,7 +46,7 @@ public class GamePlay : MonoBehaviour
     public int totalParked;
     private int totalParking;
     private int[] playerPostion = new int[] { 0, 21, 3, 8, 9, 4, 1, 14, 13, 16, 17, 8, 15, 11, 15, 16, 17, 13, 12, 1 };
-    private int levelname;
+    private int newestLevel;
     private int life;
     private int lastUi;
     private int totalCoin;
@@ -204,15 +204,15 @@ public class GamePlay : MonoBehaviour
         CarNumber = PlayerPrefs.GetInt("car");
         if (CarNumber == 1)
         {
-            levelname = PlayerPrefs.GetInt("Car1Level") + 1;
+            newestLevel = PlayerPrefs.GetInt("Car1Level") + 1;
         }
         else if (CarNumber == 2)
         {
-            levelname = PlayerPrefs.GetInt("Car2Level") + 1;
+            newestLevel = PlayerPrefs.GetInt("Car2Level") + 1;
         }
         else if (CarNumber == 3)
         {
-            levelname = PlayerPrefs.GetInt("Car3Level") + 1;
+            newestLevel = PlayerPrefs.GetInt("Car3Level") + 1;
         }
         Debug.Log(CarNumber + "  levelname");
         currentlevel = PlayerPrefs.GetInt("CurrentLevel");
@@ -472,7 +472,7 @@ public class GamePlay : MonoBehaviour
         if (GameStart == false) { return; }
         GameStart = false;
         PlayerVehicle.GetComponent<Rigidbody>().drag = 5f;
-        if (levelname == currentlevel && currentlevel < 20)
+        if (newestLevel == currentlevel && currentlevel < 20)
         {
             if (CarNumber == 1)
             {

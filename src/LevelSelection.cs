@@ -13,26 +13,26 @@ public class LevelSelection : MonoBehaviour {
     public float minSwipeDistY;
     public float minSwipeDistX;	
     private Vector2 startPos;
-	private int player_name;
+	private int carNumber;
 	
 	// Use this for initialization
 	void Start () {
 	
 		LevelNumber=0; //set level selection to first level
-		player_name = PlayerPrefs.GetInt("car");
+		carNumber = PlayerPrefs.GetInt("car");
 		int extraTxt = 0;
 		
 		for (int i=1; i < btnContainer.transform.childCount;i++ ){
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=false;		
 		}
 		
-		if (player_name == 1) {
+		if (carNumber == 1) {
 			for (int i=0; i <= PlayerPrefs.GetInt("Car1Level") ;i++ ){
 				btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=true;
 				
 			}
 		}
-		else if (player_name == 2) {
+		else if (carNumber == 2) {
 			for (int i=0; i <= PlayerPrefs.GetInt("Car2Level") ;i++ ){
 				btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=true;
 				
@@ -146,13 +146,13 @@ public class LevelSelection : MonoBehaviour {
 
             }
 		    string [] nameParts = eventData.selectedObject.name.Split('_');
-			int LevelNumber = int.Parse(nameParts[0]); //to set the player's current level 
+			int level = int.Parse(nameParts[0]); //to set the player's current level 
 			PlayerPrefs.SetInt("UINumber",0);
 			
-			PlayerPrefs.SetInt("CurrentLevel",LevelNumber);
-			Debug.Log(LevelNumber);
+			PlayerPrefs.SetInt("CurrentLevel",level);
+			Debug.Log(level);
 			
-			if (LevelNumber < 11 )
+			if (level < 11 )
 			 SceneManager.LoadScene("Level1");
 			else
 			 SceneManager.LoadScene("Level2"); 

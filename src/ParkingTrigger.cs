@@ -35,7 +35,7 @@ public class ParkingTrigger : MonoBehaviour {
     private bool vehicleStoped2;
 
     private Transform bg;
-    private GamePlay parking;
+    private GamePlay gamePlay;
 
     // Use this for initialization
     void Start() {
@@ -46,7 +46,7 @@ public class ParkingTrigger : MonoBehaviour {
         Isouter_LeftCollider = false;
         Isouter_RightCollider = false;
 
-        parking = (GamePlay)FindObjectOfType(typeof(GamePlay));
+        gamePlay = (GamePlay)FindObjectOfType(typeof(GamePlay));
 
         parked = false;
 
@@ -100,9 +100,9 @@ public class ParkingTrigger : MonoBehaviour {
 
     }
 
-    public void OnTriggerEnter(Collider ParkingArea)
+    public void OnTriggerEnter(Collider other)
     {
-        if (ParkingArea.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             IsinnerCollider = true;
 
@@ -110,9 +110,9 @@ public class ParkingTrigger : MonoBehaviour {
 
     }
 
-    public void OnTriggerExit(Collider ParkingArea)
+    public void OnTriggerExit(Collider other)
     {
-        if (ParkingArea.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             IsinnerCollider = false;
             bg.GetComponent<Renderer>().material.color = Color.yellow;
@@ -123,7 +123,7 @@ public class ParkingTrigger : MonoBehaviour {
 
     IEnumerator levelComplete()
     {
-        parking.enemyDown();
+        gamePlay.enemyDown();
 
         bg.GetComponent<Renderer>().material.color = new Color32(102, 255, 255, 255);
         yield return new WaitForSeconds(1f);
@@ -137,7 +137,7 @@ public class ParkingTrigger : MonoBehaviour {
         if (!GamePlay.GameStart)
             yield break;
 
-        parking.LeveComplete();
+        gamePlay.LeveComplete();
         parked = false;
         transform.parent.gameObject.SetActive(false);
     }

@@ -6,9 +6,9 @@ using UnityEngine;
 
 public class Parking_Buttom : MonoBehaviour {
 
-    public void OnTriggerEnter(Collider ParkingArea)
+    public void OnTriggerEnter(Collider other)
     {
-        if (ParkingArea.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             ParkingTrigger.Isouter_ButtomCollider = true;
 
@@ -16,9 +16,9 @@ public class Parking_Buttom : MonoBehaviour {
 
     }
 
-    public void OnTriggerExit(Collider ParkingArea)
+    public void OnTriggerExit(Collider other)
     {
-        if (ParkingArea.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             ParkingTrigger.Isouter_ButtomCollider = false;
         }

@@ -6,9 +6,9 @@ using UnityEngine;
 
 public class Parking_Right : MonoBehaviour {
 
-    public void OnTriggerEnter(Collider ParkingArea)
+    public void OnTriggerEnter(Collider other)
     {
-        if (ParkingArea.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             ParkingTrigger.Isouter_RightCollider = true;
 
@@ -16,9 +16,9 @@ public class Parking_Right : MonoBehaviour {
 
     }
 
-    public void OnTriggerExit(Collider ParkingArea)
+    public void OnTriggerExit(Collider other)
     {
-        if (ParkingArea.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             ParkingTrigger.Isouter_RightCollider = false;
         }
