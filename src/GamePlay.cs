@@ -82,7 +82,7 @@ public class GamePlay : MonoBehaviour
         Time.timeScale = 1;
         sceneLoaded = false;
         levelDone = 0;
-        StartCoroutine(Initializ());
+        StartCoroutine(Initialize());
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         soundhandler = transform.GetComponent<soundControll>();
         soundhandler.sound_();
@@ -103,7 +103,7 @@ public class GamePlay : MonoBehaviour
         }
     }
     //Intializeing the game with resources
-    IEnumerator Initializ()
+    IEnumerator Initialize()
     {
         trollyData = GetComponent<TrollyManagement>();
         loadCar();
